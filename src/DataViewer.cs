@@ -106,7 +106,7 @@ namespace CyvaRex.DataViewer
             if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)Keys.Escape)
             {
                 if (listViewMarks.SelectedItems.Count > 0)
-                    CloseFile(listViewMarks.SelectedItems[0].Name);
+                    CloseFile(listViewMarks.SelectedItems[0].Text);
             }
         }
 
@@ -340,7 +340,19 @@ namespace CyvaRex.DataViewer
 
         private void imageToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            // Select Mark Image is enabled only while one mark is selected.
+            if (addImageToolStripMenuItem.Enabled)
+            {
+                OpenFileDialog f = new OpenFileDialog();
+                f.Filter = "Image Files (*.bmp, *.jpg, *.png, *.tif)|*.bmp;*.jpg;*.jpeg;*.png;*.tif;*.tiff";
+                f.Title = "Open a Sample Image";
 
+                if (DialogResult.OK == f.ShowDialog())
+                {
+                    Ai_SourceImageAcquired(CurrentMark, Image.FromFile(f.FileName));
+                    addImageToolStripMenuItem_Click(sender, e);
+                }
+            }
         }
 
         private void closeAllToolStripMenuItem1_Click(object sender, EventArgs e)
@@ -635,16 +647,18 @@ namespace CyvaRex.DataViewer
             dat.Add("SCoF", new PointPairList());
             dat.Add("Contrast", new PointPairList());
 
+            // X is the lateral position in mm for a linear test whose scratch was found, otherwise
+            // the record number, as SelectMark scales the axis. The same choice applies to every
+            // series below.
+            bool xInMm = Project.Samples["_ANON"][fname].ScratchFound && Project.Samples["_ANON"][fname].Parameters.Type == TestType.Linear;
             foreach (SensorSet samp in Project.Samples["_ANON"][fname].Data)
             {
-                // X is the lateral position in mm when the scratch was found, otherwise the record
-                // number. The same choice applies to every series below.
-                dat["Tangential Load"].Add(new PointPair(Project.Samples["_ANON"][fname].ScratchFound ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.TangentionalLoad));
-                dat["Normal Load"].Add(new PointPair(Project.Samples["_ANON"][fname].ScratchFound ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.NormalLoad));
-                dat["Lateral Position"].Add(new PointPair(Project.Samples["_ANON"][fname].ScratchFound ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.LateralPosition));
-                dat["Depth"].Add(new PointPair(Project.Samples["_ANON"][fname].ScratchFound ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.Depth));
-                dat["SCoF"].Add(new PointPair(Project.Samples["_ANON"][fname].ScratchFound ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Raw.Virtual.SCoF));
-                dat["Contrast"].Add(new PointPair(Project.Samples["_ANON"][fname].ScratchFound ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Raw.Virtual.Contrast));
+                dat["Tangential Load"].Add(new PointPair(xInMm ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.TangentionalLoad));
+                dat["Normal Load"].Add(new PointPair(xInMm ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.NormalLoad));
+                dat["Lateral Position"].Add(new PointPair(xInMm ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.LateralPosition));
+                dat["Depth"].Add(new PointPair(xInMm ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Scaled.Depth));
+                dat["SCoF"].Add(new PointPair(xInMm ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Raw.Virtual.SCoF));
+                dat["Contrast"].Add(new PointPair(xInMm ? samp.Raw.Virtual.LateralPositionMm : samp.Raw.Virtual.Record, samp.Raw.Virtual.Contrast));
             }
 
             ChartLineData.Add(fname, dat);
@@ -1077,10 +1091,10 @@ namespace CyvaRex.DataViewer
         private void SelectMark(string Mark = null)
         {
             // With no name given, the first list item is chosen. The list sorts ascending, so this
-            // is the alphabetically first mark.
-            if (Mark == null)
+            // is the alphabetically first mark. With no mark left, the chart is cleared.
+            if (Mark == null && Project.Samples["_ANON"].Count > 0)
             {
-                if (Project.Samples["_ANON"].Count > 0 && listViewMarks.Items.Count > 0)
+                if (listViewMarks.Items.Count > 0)
                     SelectMark(listViewMarks.Items[0].Text);
             }
             else if (!(Project.Samples["_ANON"].Count > 0))
@@ -1220,6 +1234,9 @@ namespace CyvaRex.DataViewer
                 InitializeChart();
                 // The sample set is replaced by whatever the delegate returns.
                 Project.Samples["_ANON"] = ScratchProjectOpened(FileName);
+                foreach (var samp in Project.Samples["_ANON"])
+                    SetChartLineData(samp.Key);
+                SetMarkList();
             }
         }
         public delegate void OpenVisualAnalysisProjectDelegate(string FileName);
@@ -1229,6 +1246,9 @@ namespace CyvaRex.DataViewer
             {
                 InitializeChart();
                 Project.Samples["_ANON"] = ScratchProjectOpened(FileName);
+                foreach (var samp in Project.Samples["_ANON"])
+                    SetChartLineData(samp.Key);
+                SetMarkList();
             }
         }
 
