@@ -58,7 +58,7 @@ namespace CyvaRex.DataViewer
             // 
             // numericUpDownWidth
             // 
-            this.numericUpDownWidth.Location = new Point(150, 13);
+            this.numericUpDownWidth.Location = new Point(170, 13);
             this.numericUpDownWidth.Maximum = 1000;
             this.numericUpDownWidth.Minimum = 1;
             this.numericUpDownWidth.Name = "numericUpDownWidth";
@@ -68,7 +68,7 @@ namespace CyvaRex.DataViewer
             // 
             // buttonApply
             // 
-            this.buttonApply.Location = new Point(135, 45);
+            this.buttonApply.Location = new Point(155, 45);
             this.buttonApply.Name = "buttonApply";
             this.buttonApply.Size = new Size(75, 23);
             this.buttonApply.TabIndex = 2;
@@ -81,7 +81,7 @@ namespace CyvaRex.DataViewer
             this.AcceptButton = this.buttonApply;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(224, 80);
+            this.ClientSize = new Size(244, 80);
             this.Controls.Add(this.labelWidth);
             this.Controls.Add(this.numericUpDownWidth);
             this.Controls.Add(this.buttonApply);
