@@ -370,15 +370,15 @@ namespace CyvaRex.DataViewer
         private bool _MarkSelected = false;
 
         /// <summary>
-        /// Any assignment, including null, sets MarkSelected to true. Code that must leave
-        /// MarkSelected alone writes _CurrentMark directly.
+        /// Assigning a mark sets MarkSelected to true, and null sets it to false. Code that must
+        /// leave MarkSelected alone writes _CurrentMark directly.
         /// </summary>
         public string CurrentMark { get { lock (Project) { return _CurrentMark; } }
             set {
                 lock (Project)
                 {
                     _CurrentMark = value;
-                    _MarkSelected = true;
+                    _MarkSelected = value != null;
                 }
             } }
 
@@ -756,15 +756,15 @@ namespace CyvaRex.DataViewer
         }
 
         /// <summary>
-        /// Passing the file name with its extension still yields the key scratchName, because
-        /// _OpenScratchDataFile strips the extension again.
+        /// The whole path is passed on, so a mark not yet loaded is read from its own folder;
+        /// _OpenScratchDataFile strips the folder and extension again to get the key scratchName.
         /// </summary>
         public void OpenScratchDataFile(DataFile sdf, string SampleName = "")
         {
             string scratchName = SampleName + Path.GetFileNameWithoutExtension(sdf.DiskPath);
             CloseFile(scratchName);
             Project.Samples["_ANON"].Add(scratchName, sdf);
-            _OpenScratchDataFile(Path.GetFileName(sdf.DiskPath), SampleName);
+            _OpenScratchDataFile(sdf.DiskPath, SampleName);
 
             SetMarkList();
 
@@ -1091,7 +1091,8 @@ namespace CyvaRex.DataViewer
         private void SelectMark(string Mark = null)
         {
             // With no name given, the first list item is chosen. The list sorts ascending, so this
-            // is the alphabetically first mark. With no mark left, the chart is cleared.
+            // is the alphabetically first mark. With no mark left, the current mark and the chart
+            // are cleared.
             if (Mark == null && Project.Samples["_ANON"].Count > 0)
             {
                 if (listViewMarks.Items.Count > 0)
@@ -1099,6 +1100,7 @@ namespace CyvaRex.DataViewer
             }
             else if (!(Project.Samples["_ANON"].Count > 0))
             {
+                CurrentMark = null;
                 EnableMarkActions(false);
 
                 ChartLines.Clear();

@@ -36,6 +36,12 @@ namespace CyvaRex.DataViewer.Tests
                 v.OpenVisualAnalysisProject("project");
                 Assert.Equal(new[] { "kato", "scratch4" }, Ui.Marks(v));
             }
+            using (DataViewer v = Ui.Viewer())
+            {
+                v.OpenScratchDataFile(new Kato { DiskPath = Ui.Data("kato.csv") });
+                Assert.Equal(new[] { "kato" }, Ui.Marks(v));
+                Assert.Equal(7, v.ChartLineData["kato"]["Normal Load"].Count);
+            }
         }
 
         [Fact]

@@ -163,6 +163,18 @@ namespace CyvaRex.DataViewer.Tests
             Assert.Equal("Record,X (mm),Normal Load (N),Tangential Load (N),Lateral Position (mm),Depth (um),SCoF,Contrast", lines[0]);
             Assert.Equal(8, lines.Length);
             Assert.Equal("3,0.1,2,0.8,0.3,4,0.4,0.5", lines[4]);
+
+            // With no mark left, after Close or Close All, there is nothing to export.
+            using (DataViewer v = Ui.Viewer("kato.csv"))
+            using (Answer answer = new Answer(Ui.Temp(".csv")))
+            {
+                Ui.Call(v, "ListViewMarks_KeyPress", v, new KeyPressEventArgs('\b'));
+                Ui.Menu(v, "cSVToolStripMenuItem");
+                v.OpenScratchDataFile(Ui.Data("kato.csv"));
+                Ui.Menu(v, "closeAllToolStripMenuItem1");
+                Ui.Menu(v, "cSVToolStripMenuItem");
+                Assert.Empty(answer.Captions);
+            }
         }
     }
 }
