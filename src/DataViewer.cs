@@ -273,6 +273,7 @@ namespace CyvaRex.DataViewer
             ai.SourceImageAcquired += Ai_SourceImageAcquired;
             // The image window follows later mark selections through this event.
             MarkChosen += ai.MarkChosen;
+            ai.FormClosed += (s, a) => MarkChosen -= ai.MarkChosen;
             ai.Show();
         }
 
@@ -623,7 +624,8 @@ namespace CyvaRex.DataViewer
                         re = (int)((2 + ComparatorXPosition) * Project.Samples["_ANON"][CurrentMark].Parameters.Mark.SourceImageDpmm *
                             (pictureBoxMarkImage.Size.Width / (Project.Samples["_ANON"][CurrentMark].Parameters.Mark.SourceImageDpmm * (4 + Project.Samples["_ANON"][CurrentMark].Parameters.Mark.LengthMm))));
                         if (re >= 0 && re <= pictureBoxMarkImage.ClientSize.Width)
-                            markImage.DrawLine(new Pen(Color.Yellow, 1.5f), new Point(re, 0), new Point(re, pictureBoxMarkImage.ClientSize.Height));
+                            using (Pen pen = new Pen(Color.Yellow, 1.5f))
+                                markImage.DrawLine(pen, new Point(re, 0), new Point(re, pictureBoxMarkImage.ClientSize.Height));
                     }
                 }
             } catch(Exception) { Console.WriteLine(""); }
