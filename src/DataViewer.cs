@@ -324,7 +324,7 @@ namespace CyvaRex.DataViewer
                 {
                     if (!Project.Samples["_ANON"].ContainsKey(kvp.Key))
                         Project.Samples["_ANON"].Add(kvp.Key, new ScratchLegacy());
-                    _OpenScratchDataFile(kvp.Key, (DataFile)kvp.Value);
+                    _OpenScratchDataFile(kvp.Key, kvp.Value);
                 }
                 SetMarkList();
             }
@@ -424,12 +424,7 @@ namespace CyvaRex.DataViewer
             // show data at cursor location
             if (CurrentMark != null && Project.Samples["_ANON"] != null && Project.Samples["_ANON"].Count > 0)
             {
-                double x;
-                PointF graphLocation = new PointF();
-                graphLocation.X = e.Location.X;
-                graphLocation.Y = e.Location.Y;
-                x = zedGraphDataChart.GraphPane.XAxis.Scale.ReverseTransform(graphLocation.X);
-                SetLineElement(x);
+                SetLineElement(zedGraphDataChart.GraphPane.XAxis.Scale.ReverseTransform(e.Location.X));
                 zedGraphDataChart.Refresh();
             }
         }
@@ -514,7 +509,6 @@ namespace CyvaRex.DataViewer
                     // In compare mode CheckBoxLikeRadioButtons keeps exactly one series checked.
                     // Single throws InvalidOperationException if none or several are checked.
                     var onlyCheckBoxChecked = CheckBoxStatus.Single(v => v.Value.AssociatedCheckBox.Checked);
-                    var list = new List<string>();
                     foreach (ListViewItem kvp in listViewMarks.SelectedItems)
                     {
                         dataPointPosition = FindDataPointFromX(XPosition, kvp.Text);
@@ -532,7 +526,7 @@ namespace CyvaRex.DataViewer
                                     listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.TangentionalLoad);
                                     break;
                                 case "Depth":
-                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.Depth); ;
+                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.Depth);
                                     break;
                                 case "Lateral Position":
                                     listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.LateralPosition);
@@ -914,13 +908,11 @@ namespace CyvaRex.DataViewer
         private double FindMin(LineItem line)
         {
             double min = Double.MaxValue;
-            int minpoint = 0;
             for (int i = 0; i < line.Points.Count; i++)
             {
                 if (line.Points[i].Y < min && line.Points[i].X >= 0 && line.Points[i].X <= Project.Samples["_ANON"][CurrentMark].Parameters.Mark.LengthMm)
                 {
                     min = line.Points[i].Y;
-                    minpoint = i;
                 }
             }
             return min;
@@ -929,13 +921,11 @@ namespace CyvaRex.DataViewer
         private double FindMax(LineItem line)
         {
             double max = Double.MinValue;
-            int minpoint = 0;
             for (int i = 0; i < line.Points.Count; i++)
             {
                 if (line.Points[i].Y > max && line.Points[i].X >= 0 && line.Points[i].X <= Project.Samples["_ANON"][CurrentMark].Parameters.Mark.LengthMm)
                 {
                     max = line.Points[i].Y;
-                    minpoint = i;
                 }
             }
             return max;
@@ -1040,7 +1030,6 @@ namespace CyvaRex.DataViewer
 
                     CheckBoxLikeRadioButtons(lineType);
 
-                    int cnt = 0;
                     Color c = CheckBoxStatus[lineType].Color;
                     // Integer division spreads alpha from 63 to 255 over the compared marks. For 3
                     // marks the step is 64 and diff starts at 127: the first curve keeps the
@@ -1051,19 +1040,16 @@ namespace CyvaRex.DataViewer
 
                     foreach (string mark in Marks)
                     {
-                        string markName = mark;
                         // In compare mode ChartLines is keyed by mark name, while in single mode
                         // it is keyed by series name.
-                        ChartLines.Add(markName, zedGraphDataChart.GraphPane.AddCurve(markName, ChartLineData[mark][lineType], c, SymbolType.None));
+                        ChartLines.Add(mark, zedGraphDataChart.GraphPane.AddCurve(mark, ChartLineData[mark][lineType], c, SymbolType.None));
 
                         // FromArgb(alpha, color) keeps the RGB and changes only the transparency,
                         // so all compared marks share one hue.
                         c = Color.FromArgb(diff, c);
                         diff += step;
 
-                        cnt++;
-
-                        ChartLines[markName].IsVisible = true;
+                        ChartLines[mark].IsVisible = true;
                     }
                     zedGraphDataChart.GraphPane.XAxis.Scale.Min = -10;
                     // The X range comes from the first selected mark only. Non-linear tests use
@@ -1179,7 +1165,7 @@ namespace CyvaRex.DataViewer
                     labelNormalLoadAtVisibility.Text = String.Format("{0:0.000}", Project.Samples["_ANON"][Mark]?.NormalLoadAtVisibility);
 
                     //Display the acquired image
-                    pictureBoxMarkImage.Image = (Image)(Project.Samples["_ANON"][Mark]?.AnalyzedRegion);
+                    pictureBoxMarkImage.Image = Project.Samples["_ANON"][Mark]?.AnalyzedRegion;
 
                     EnableMarkActions(true);
                 }
@@ -1198,7 +1184,6 @@ namespace CyvaRex.DataViewer
 
         private void ConfigureGraph()
         {
-            GraphPane graphPane = new GraphPane();
             GraphPane.Default.NearestTol = 5.0;
 
             zedGraphDataChart.IsShowPointValues = true;
