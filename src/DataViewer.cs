@@ -303,7 +303,7 @@ namespace CyvaRex.DataViewer
             }
         }
 
-        private void visualAnalysisProfileToolStripMenuItem_Click(object sender, EventArgs e)
+        private void visualAnalysisProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
             OpenFileDialog f = new OpenFileDialog();
             f.Filter = "Tribometrics Files (*.vsp)|*.vsp;";
@@ -318,9 +318,9 @@ namespace CyvaRex.DataViewer
                 var ssi = new VSA.ScratchProjectSerializer();
                 var sp = ssi.DeSerializeObject(f.FileName);
                 
-                Dictionary<string, ScratchLegacy> slfl = CyvaRex.Data.Format.Converter.LegacyVsaToScratchLegacy.ConvertData(sp);
+                Dictionary<string, ScratchLegacy> marks = CyvaRex.Data.Format.Converter.LegacyVsaToScratchLegacy.ConvertData(sp);
 
-                foreach (var kvp in slfl)
+                foreach (var kvp in marks)
                 {
                     if (!Project.Samples["_ANON"].ContainsKey(kvp.Key))
                         Project.Samples["_ANON"].Add(kvp.Key, new ScratchLegacy());
@@ -509,10 +509,10 @@ namespace CyvaRex.DataViewer
                     // In compare mode CheckBoxLikeRadioButtons keeps exactly one series checked.
                     // Single throws InvalidOperationException if none or several are checked.
                     var onlyCheckBoxChecked = CheckBoxStatus.Single(v => v.Value.AssociatedCheckBox.Checked);
-                    foreach (ListViewItem kvp in listViewMarks.SelectedItems)
+                    foreach (ListViewItem lvi in listViewMarks.SelectedItems)
                     {
-                        dataPointPosition = FindDataPointFromX(XPosition, kvp.Text);
-                        if (dataPointPosition >= 0 && dataPointPosition < Project.Samples["_ANON"][kvp.Text].Data.Count)
+                        dataPointPosition = FindDataPointFromX(XPosition, lvi.Text);
+                        if (dataPointPosition >= 0 && dataPointPosition < Project.Samples["_ANON"][lvi.Text].Data.Count)
                         {
                             switch (onlyCheckBoxChecked.Key)
                             {
@@ -520,22 +520,22 @@ namespace CyvaRex.DataViewer
                                     // SubItems[1] exists only because SetMarkList and
                                     // OpenScratchProjectFile create every item with two extra
                                     // empty subitems.
-                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.NormalLoad);
+                                    listViewMarks.Items[lvi.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][lvi.Text].Data[dataPointPosition].Scaled.NormalLoad);
                                     break;
                                 case "Tangential Load":
-                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.TangentionalLoad);
+                                    listViewMarks.Items[lvi.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][lvi.Text].Data[dataPointPosition].Scaled.TangentionalLoad);
                                     break;
                                 case "Depth":
-                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.Depth);
+                                    listViewMarks.Items[lvi.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][lvi.Text].Data[dataPointPosition].Scaled.Depth);
                                     break;
                                 case "Lateral Position":
-                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Scaled.LateralPosition);
+                                    listViewMarks.Items[lvi.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][lvi.Text].Data[dataPointPosition].Scaled.LateralPosition);
                                     break;
                                 case "SCoF":
-                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Raw.Virtual.SCoF);
+                                    listViewMarks.Items[lvi.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][lvi.Text].Data[dataPointPosition].Raw.Virtual.SCoF);
                                     break;
                                 case "Contrast":
-                                    listViewMarks.Items[kvp.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][kvp.Text].Data[dataPointPosition].Raw.Virtual.Contrast);
+                                    listViewMarks.Items[lvi.Index].SubItems[1].Text = String.Format("{0:0.00}", Project.Samples["_ANON"][lvi.Text].Data[dataPointPosition].Raw.Virtual.Contrast);
                                     break;
                                 default:
                                     // unknown
@@ -597,13 +597,13 @@ namespace CyvaRex.DataViewer
             pictureBoxMarkImage.Refresh();
         }
 
-        public void DrawMarkComparator(Graphics markImage)
+        public void DrawMarkComparator(Graphics graphics)
         {
             // Any exception during painting is caught here, so a failed calculation only skips the
             // yellow line for this paint.
             try
             {
-                int re = 0;
+                int pixel = 0;
                 lock (Project)
                 {
                     if (Project.Samples["_ANON"] != null && CurrentMark != null && Project.Samples["_ANON"].Count > 0)
@@ -612,11 +612,11 @@ namespace CyvaRex.DataViewer
                         // LengthMm). The picture width is taken to cover the mark length plus 4
                         // mm, with the mark starting 2 mm in. For example, LengthMm 20, Width 855
                         // and X 10 mm give 12 * 855 / 24 = 427.
-                        re = (int)((2 + ComparatorXPosition) * Project.Samples["_ANON"][CurrentMark].Parameters.Mark.SourceImageDpmm *
+                        pixel = (int)((2 + ComparatorXPosition) * Project.Samples["_ANON"][CurrentMark].Parameters.Mark.SourceImageDpmm *
                             (pictureBoxMarkImage.Size.Width / (Project.Samples["_ANON"][CurrentMark].Parameters.Mark.SourceImageDpmm * (4 + Project.Samples["_ANON"][CurrentMark].Parameters.Mark.LengthMm))));
-                        if (re >= 0 && re <= pictureBoxMarkImage.ClientSize.Width)
+                        if (pixel >= 0 && pixel <= pictureBoxMarkImage.ClientSize.Width)
                             using (Pen pen = new Pen(Color.Yellow, 1.5f))
-                                markImage.DrawLine(pen, new Point(re, 0), new Point(re, pictureBoxMarkImage.ClientSize.Height));
+                                graphics.DrawLine(pen, new Point(pixel, 0), new Point(pixel, pictureBoxMarkImage.ClientSize.Height));
                     }
                 }
             } catch(Exception) { Console.WriteLine(""); }
@@ -1253,7 +1253,7 @@ namespace CyvaRex.DataViewer
         private ToolStripMenuItem openToolStripMenuItem;
         private ToolStripMenuItem scratchDataFileToolStripMenuItem;
         private ToolStripMenuItem scratchProjectFileToolStripMenuItem;
-        private ToolStripMenuItem visualAnalysisProfileToolStripMenuItem;
+        private ToolStripMenuItem visualAnalysisProjectToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator1;
         private ToolStripMenuItem closeToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator2;
@@ -1318,7 +1318,7 @@ namespace CyvaRex.DataViewer
             this.openToolStripMenuItem = new ToolStripMenuItem();
             this.scratchDataFileToolStripMenuItem = new ToolStripMenuItem();
             this.scratchProjectFileToolStripMenuItem = new ToolStripMenuItem();
-            this.visualAnalysisProfileToolStripMenuItem = new ToolStripMenuItem();
+            this.visualAnalysisProjectToolStripMenuItem = new ToolStripMenuItem();
             this.imageToolStripMenuItem = new ToolStripMenuItem();
             this.toolStripSeparator1 = new ToolStripSeparator();
             this.closeToolStripMenuItem = new ToolStripMenuItem();
@@ -1424,7 +1424,7 @@ namespace CyvaRex.DataViewer
             this.openToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
             this.scratchDataFileToolStripMenuItem,
             this.scratchProjectFileToolStripMenuItem,
-            this.visualAnalysisProfileToolStripMenuItem,
+            this.visualAnalysisProjectToolStripMenuItem,
             this.imageToolStripMenuItem});
             this.openToolStripMenuItem.Name = "openToolStripMenuItem";
             this.openToolStripMenuItem.Size = new Size(180, 22);
@@ -1446,12 +1446,12 @@ namespace CyvaRex.DataViewer
             this.scratchProjectFileToolStripMenuItem.Text = "Scratch Project...";
             this.scratchProjectFileToolStripMenuItem.Click += new EventHandler(this.scratchProjectFileToolStripMenuItem_Click);
             // 
-            // visualAnalysisProfileToolStripMenuItem
+            // visualAnalysisProjectToolStripMenuItem
             // 
-            this.visualAnalysisProfileToolStripMenuItem.Name = "visualAnalysisProfileToolStripMenuItem";
-            this.visualAnalysisProfileToolStripMenuItem.Size = new Size(237, 22);
-            this.visualAnalysisProfileToolStripMenuItem.Text = "Visual Analysis Project...";
-            this.visualAnalysisProfileToolStripMenuItem.Click += new EventHandler(this.visualAnalysisProfileToolStripMenuItem_Click);
+            this.visualAnalysisProjectToolStripMenuItem.Name = "visualAnalysisProjectToolStripMenuItem";
+            this.visualAnalysisProjectToolStripMenuItem.Size = new Size(237, 22);
+            this.visualAnalysisProjectToolStripMenuItem.Text = "Visual Analysis Project...";
+            this.visualAnalysisProjectToolStripMenuItem.Click += new EventHandler(this.visualAnalysisProjectToolStripMenuItem_Click);
             // 
             // imageToolStripMenuItem
             // 

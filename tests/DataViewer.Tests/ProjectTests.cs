@@ -79,7 +79,7 @@ namespace CyvaRex.DataViewer.Tests
             {
                 using (new Answer(Ui.Data("two.vsp")))
                 {
-                    Ui.Menu(v, "visualAnalysisProfileToolStripMenuItem");
+                    Ui.Menu(v, "visualAnalysisProjectToolStripMenuItem");
                 }
                 Assert.Equal(new[] { "A1", "kato" }, Ui.Marks(v));
                 Assert.Equal(7, v.ChartLineData["kato"]["Normal Load"].Count);
