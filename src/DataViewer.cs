@@ -207,28 +207,28 @@ namespace CyvaRex.DataViewer
             }
         }
 
-        private void checkBoxNormalLoad_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxNormalLoad_Click(object sender, EventArgs e)
         {
             ConfigureVisibleLines("Normal Load");
             
         }
 
-        private void checkBoxTangentialLoad_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxTangentialLoad_Click(object sender, EventArgs e)
         {
             ConfigureVisibleLines("Tangential Load");
         }
 
-        private void checkBoxDepth_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxDepth_Click(object sender, EventArgs e)
         {
             ConfigureVisibleLines("Depth");
         }
 
-        private void checkBoxLateralPosition_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxLateralPosition_Click(object sender, EventArgs e)
         {
             ConfigureVisibleLines("Lateral Position");
         }
 
-        private void checkBoxSCoF_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxSCoF_Click(object sender, EventArgs e)
         {
             ConfigureVisibleLines("SCoF");
         }
@@ -358,7 +358,7 @@ namespace CyvaRex.DataViewer
             CloseProject();
         }
 
-        private void checkBoxContrast_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxContrast_Click(object sender, EventArgs e)
         {
             ConfigureVisibleLines("Contrast");
         }
@@ -1770,7 +1770,7 @@ namespace CyvaRex.DataViewer
             this.checkBoxContrast.TabIndex = 10;
             this.checkBoxContrast.Text = "Contrast";
             this.checkBoxContrast.UseVisualStyleBackColor = true;
-            this.checkBoxContrast.Click += new EventHandler(this.checkBoxContrast_CheckedChanged);
+            this.checkBoxContrast.Click += new EventHandler(this.checkBoxContrast_Click);
             // 
             // scofRead
             // 
@@ -1831,7 +1831,7 @@ namespace CyvaRex.DataViewer
             this.checkBoxSCoF.TabIndex = 4;
             this.checkBoxSCoF.Text = "SCoF";
             this.checkBoxSCoF.UseVisualStyleBackColor = true;
-            this.checkBoxSCoF.Click += new EventHandler(this.checkBoxSCoF_CheckedChanged);
+            this.checkBoxSCoF.Click += new EventHandler(this.checkBoxSCoF_Click);
             // 
             // checkBoxLateralPosition
             // 
@@ -1842,7 +1842,7 @@ namespace CyvaRex.DataViewer
             this.checkBoxLateralPosition.TabIndex = 3;
             this.checkBoxLateralPosition.Text = "Lateral Position";
             this.checkBoxLateralPosition.UseVisualStyleBackColor = true;
-            this.checkBoxLateralPosition.Click += new EventHandler(this.checkBoxLateralPosition_CheckedChanged);
+            this.checkBoxLateralPosition.Click += new EventHandler(this.checkBoxLateralPosition_Click);
             // 
             // checkBoxDepth
             // 
@@ -1853,7 +1853,7 @@ namespace CyvaRex.DataViewer
             this.checkBoxDepth.TabIndex = 2;
             this.checkBoxDepth.Text = "Depth";
             this.checkBoxDepth.UseVisualStyleBackColor = true;
-            this.checkBoxDepth.Click += new EventHandler(this.checkBoxDepth_CheckedChanged);
+            this.checkBoxDepth.Click += new EventHandler(this.checkBoxDepth_Click);
             // 
             // checkBoxTangentialLoad
             // 
@@ -1864,7 +1864,7 @@ namespace CyvaRex.DataViewer
             this.checkBoxTangentialLoad.TabIndex = 1;
             this.checkBoxTangentialLoad.Text = "Tangential Load";
             this.checkBoxTangentialLoad.UseVisualStyleBackColor = true;
-            this.checkBoxTangentialLoad.Click += new EventHandler(this.checkBoxTangentialLoad_CheckedChanged);
+            this.checkBoxTangentialLoad.Click += new EventHandler(this.checkBoxTangentialLoad_Click);
             // 
             // checkBoxNormalLoad
             // 
@@ -1875,7 +1875,7 @@ namespace CyvaRex.DataViewer
             this.checkBoxNormalLoad.TabIndex = 0;
             this.checkBoxNormalLoad.Text = "Normal Load";
             this.checkBoxNormalLoad.UseVisualStyleBackColor = true;
-            this.checkBoxNormalLoad.Click += new EventHandler(this.checkBoxNormalLoad_CheckedChanged);
+            this.checkBoxNormalLoad.Click += new EventHandler(this.checkBoxNormalLoad_Click);
             // 
             // splitContainer1
             // 
